@@ -18,18 +18,23 @@ namespace TortaVia.Push.Sms.AliYunDysms.Example
             // The stand-in in stubs/ signs nothing, so the key is a placeholder.
             var push = new Push(new Connection { KeyId = "key-id", KeySecret = "key-secret" }, ex => Console.WriteLine($"error: {ex.Message}"));
 
-            var numbers = args.Skip(2).Where(push.CheckTarget).ToList();
+            var numbers = args.Skip(2).ToLookup(push.CheckTarget);
 
-            foreach (var refused in args.Skip(2).Where(number => !push.CheckTarget(number)))
+            foreach (var refused in numbers[false])
             {
                 Console.WriteLine($"refused: {refused}");
             }
 
-            var result = await push.PushAsync(numbers, new Message(args[0], args[1], new { code = "1234" }));
+            var result = await push.PushAsync(numbers[true], new Message(args[0], args[1], new { code = "1234" }));
 
             Console.WriteLine($"Success: {result.Success}, Code: {result.Code}, Message: {result.Message}, PushId: {result.PushId}");
 
-            foreach (var number in result.Success ? numbers : Enumerable.Empty<string>())
+            if (result.Success == false)
+            {
+                return;
+            }
+
+            foreach (var number in numbers[true])
             {
                 var state = await push.GetPushState(result.PushId, number, DateTime.Today);
 

@@ -30,13 +30,15 @@ namespace Aliyun.Acs.Core
 
             var now = DateTime.Now;
 
+            var day = now.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+
             var time = now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
             lock (Sent)
             {
                 foreach (var phoneNumber in request.PhoneNumbers.Split(','))
                 {
-                    Sent.Add((bizId, now.ToString("yyyyMMdd", CultureInfo.InvariantCulture), new QuerySendDetailsResponse.QuerySendDetails_SmsSendDetailDTO
+                    Sent.Add((bizId, day, new QuerySendDetailsResponse.QuerySendDetails_SmsSendDetailDTO
                     {
                         PhoneNum = phoneNumber,
                         Content = request.TemplateParam,
