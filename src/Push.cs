@@ -1,3 +1,4 @@
+using Aliyun.Acs.Core;
 using Aliyun.Acs.Core.Profile;
 using Aliyun.Acs.Dysmsapi.Model.V20170525;
 
@@ -20,7 +21,7 @@ namespace TortaVia.Push.Sms.AliYunDysms
         {
             var profile = DefaultProfile.GetProfile("cn-hangzhou", connection.KeyId, connection.KeySecret);
 
-            AcsClient = new Aliyun.Acs.Core.DefaultAcsClient(profile);
+            AcsClient = new DefaultAcsClient(profile);
 
             ErrorHandler = errorHandler;
         }
@@ -31,7 +32,7 @@ namespace TortaVia.Push.Sms.AliYunDysms
         /// </summary>
         public virtual int TargetMax => 800;
 
-        public Aliyun.Acs.Core.DefaultAcsClient AcsClient { get; }
+        public DefaultAcsClient AcsClient { get; }
 
         public Action<Exception> ErrorHandler { get; }
 

@@ -43,6 +43,6 @@ namespace TortaVia.Push.Sms.AliYunDysms
 
         public string PushId { get; }
 
-        public Aliyun.Acs.Dysmsapi.Model.V20170525.SendSmsResponse Response { get; }
+        public SendSmsResponse Response { get; }
     }
 }
