@@ -33,7 +33,7 @@ namespace TortaVia.Push.Sms.AliYunDysms
             {
                 // The first detail row's status maps by number onto StateEnum; a missing status
                 // becomes 0.
-                SendStatus = (StateEnum)(int)detailDto.SendStatus.GetValueOrDefault();
+                SendStatus = (StateEnum)detailDto.SendStatus.GetValueOrDefault();
 
                 // Unparseable dates leave SendDate and ReceiveDate null.
                 if (DateTime.TryParse(detailDto.ReceiveDate, out var receiveDate))
